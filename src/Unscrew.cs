@@ -1,0 +1,127 @@
+using UnityEngine;
+using UnityEngine.XR.Interaction.Toolkit;
+
+public enum TimeStamp
+{
+    past,
+    present,
+    future,
+    Default
+}
+
+
+/// <summary>
+/// A bulb that lights only when it is both screwed in and allowed to shine. The light is child 0 of
+/// the touching screwdriver.
+/// </summary>
+public class Unscrew : MonoBehaviour
+{
+    public float numberOfTours;
+
+    bool isTouching;
+    float yRotationOnTouch;
+
+    GameObject touchedScrewdriver;
+
+    public bool isScrewed;
+
+    bool _canShine;
+
+
+    public void canShine()
+    {
+        _canShine = true;
+
+        // Permission is stored even while unscrewed, so screwing in later still lights the bulb.
+        if (isScrewed)
+            Shine();
+    }
+
+    public void cantShine()
+    {
+        _canShine = false;
+
+        if (isScrewed)
+            TurnOff();
+    }
+
+    void Shine()
+    {
+        if (touchedScrewdriver)
+            touchedScrewdriver.transform.GetChild(0).GetComponent<Light>().enabled = true;
+    }
+    void TurnOff()
+    {
+        if (touchedScrewdriver)
+            touchedScrewdriver.transform.GetChild(0).GetComponent<Light>().enabled = false;
+    }
+
+    void Start()
+    {
+        // The bulb starts 0.01 units lower per tour. For example, 3 tours lowers it by 0.03.
+        transform.position = new Vector3(transform.position.x, transform.position.y - numberOfTours * 0.01f, transform.position.z);
+        TurnOff();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (isTouching)
+        {
+            // Measured from the y rotation value captured at first touch.
+            float currentRotationOnTouch = touchedScrewdriver.transform.rotation.y - yRotationOnTouch;
+            Debug.Log("the rotation offset" + currentRotationOnTouch);
+            if (currentRotationOnTouch != 0) //verificamos si hubo rotación
+            {
+                // For example, 2 tours gives 720. Any change of zero or less marks the bulb as
+                // screwed in.
+                float toursInDegrees = numberOfTours * 360;
+                float screwingProgress = currentRotationOnTouch / toursInDegrees; // que tanto se enrosco (positivo para atrás)
+                Debug.Log("the screwing progress" + screwingProgress);
+                if (screwingProgress <= 0f) //verificamos que el progreso del enroscado sea 0
+                {
+                    DoneScrewing();
+                }
+            }
+        }
+    }
+
+    public void DoneScrewing()
+    {
+        isScrewed = true;
+
+        if (_canShine)
+        {
+            Shine();
+            // Removing the grab component leaves the lit screwdriver fixed in place.
+            Destroy(touchedScrewdriver.GetComponent<XRGrabInteractable>());
+
+        }
+        else
+            TurnOff();
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.GetComponent<Screwdriver>())
+        {
+            isTouching = true;
+
+            // The collider belongs to a child. Its parent is the object that carries the light.
+            touchedScrewdriver = other.transform.parent.gameObject;
+            yRotationOnTouch = touchedScrewdriver.transform.rotation.y;
+
+            Debug.Log("touched lamp" + touchedScrewdriver.name);
+            Debug.Log("Rotation on touch = " + yRotationOnTouch);
+            Debug.Log("touching");
+        }
+
+
+    }
+
+    private void OnTriggerExit(Collider other)
+    {
+        if (other.GetComponent<Screwdriver>())
+            isTouching = false;
+    }
+}
