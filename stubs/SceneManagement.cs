@@ -6,7 +6,6 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single,
         Additive
     }
 
@@ -22,8 +21,6 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName, LoadSceneMode mode)
         {
-            if (mode == LoadSceneMode.Single)
-                loaded.Clear();
             loaded.Add(new Scene { name = sceneName });
         }
 
