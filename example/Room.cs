@@ -101,15 +101,21 @@ public class Room
     }
 
     /// <summary>
-    /// The screwdriver touches the bulb, turns to the given degrees about y for one frame and leaves.
+    /// The screwdriver touches the bulb, turns by the given degrees about y, a quarter turn at most a
+    /// frame, and leaves.
     /// </summary>
     public void Screw(int bulb, float degrees)
     {
         Collider tip = screwdrivers[bulb].transform.GetChild(1).GetComponent<Collider>();
         bulbs[bulb].gameObject.SendMessage("OnTriggerEnter", tip);
-        double half = degrees * Math.PI / 360;
-        screwdrivers[bulb].transform.rotation = new Quaternion(0f, (float)Math.Sin(half), 0f, (float)Math.Cos(half));
-        Send("Update");
+        float start = screwdrivers[bulb].transform.eulerAngles.y;
+        int frames = (int)Math.Ceiling(Math.Abs(degrees) / 90);
+        for (int frame = 1; frame <= frames; frame++)
+        {
+            double half = (start + degrees * frame / frames) * Math.PI / 360;
+            screwdrivers[bulb].transform.rotation = new Quaternion(0f, (float)Math.Sin(half), 0f, (float)Math.Cos(half));
+            Send("Update");
+        }
         bulbs[bulb].gameObject.SendMessage("OnTriggerExit", tip);
     }
 

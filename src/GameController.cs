@@ -41,7 +41,8 @@ public class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Called after every result check, so the future bulb follows the current socket state.
+    /// Called after every result check and while a socket is empty, so the future bulb follows the
+    /// current socket state.
     /// </summary>
     public void CheckPuzzleForFuture(bool isResolved)
     {

@@ -122,7 +122,7 @@ public class ResistorPuzzleController : MonoBehaviour
         }
         else
         {
-            GameController.instance.DefaultLightState();
+            GameController.instance.CheckPuzzleForFuture(false);
             LeverOfTheFutureController.SetLeverPosition(false);
         }
     }

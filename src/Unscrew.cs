@@ -20,6 +20,7 @@ public class Unscrew : MonoBehaviour
 
     bool isTouching;
     float yRotationOnTouch;
+    float rotationSinceTouch;
 
     GameObject touchedScrewdriver;
 
@@ -68,17 +69,19 @@ public class Unscrew : MonoBehaviour
     {
         if (isTouching)
         {
-            // Measured from the y rotation value captured at first touch.
-            float currentRotationOnTouch = touchedScrewdriver.transform.rotation.y - yRotationOnTouch;
+            // Measured in degrees from the touch: each frame's turn about y is added, so whole tours count.
+            rotationSinceTouch += Mathf.DeltaAngle(yRotationOnTouch, touchedScrewdriver.transform.eulerAngles.y);
+            yRotationOnTouch = touchedScrewdriver.transform.eulerAngles.y;
+            float currentRotationOnTouch = rotationSinceTouch;
             Debug.Log("the rotation offset" + currentRotationOnTouch);
             if (currentRotationOnTouch != 0) //verificamos si hubo rotación
             {
-                // For example, 2 tours gives 720. Any change of zero or less marks the bulb as
+                // For example, 2 tours gives 720. Turning back by all the tours marks the bulb as
                 // screwed in.
                 float toursInDegrees = numberOfTours * 360;
                 float screwingProgress = currentRotationOnTouch / toursInDegrees; // que tanto se enrosco (positivo para atrás)
                 Debug.Log("the screwing progress" + screwingProgress);
-                if (screwingProgress <= 0f) //verificamos que el progreso del enroscado sea 0
+                if (screwingProgress <= -1f) //verificamos que se enroscaron todas las vueltas
                 {
                     DoneScrewing();
                 }
@@ -109,7 +112,8 @@ public class Unscrew : MonoBehaviour
 
             // The collider belongs to a child. Its parent is the object that carries the light.
             touchedScrewdriver = other.transform.parent.gameObject;
-            yRotationOnTouch = touchedScrewdriver.transform.rotation.y;
+            yRotationOnTouch = touchedScrewdriver.transform.eulerAngles.y;
+            rotationSinceTouch = 0;
 
             Debug.Log("touched lamp" + touchedScrewdriver.name);
             Debug.Log("Rotation on touch = " + yRotationOnTouch);

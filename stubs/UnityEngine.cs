@@ -105,6 +105,26 @@ namespace UnityEngine
         public Quaternion rotation { get; set; }
         public Quaternion localRotation { get; set; }
 
+        /// <summary>
+        /// The rotation as turns in degrees from 0 to 360 about z, then x, then y.
+        /// </summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                Quaternion q = rotation;
+                double x = Math.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1));
+                double y = Math.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y));
+                double z = Math.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z));
+                return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+            }
+        }
+
+        static float Degrees(double radians)
+        {
+            return (float)((radians * 180 / Math.PI + 360) % 360);
+        }
+
         public Transform parent
         {
             get { return _parent; }
@@ -165,6 +185,22 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
             this.w = w;
+        }
+    }
+
+    public static class Mathf
+    {
+        /// <summary>
+        /// The shortest turn from current to target, in degrees from -180 to 180.
+        /// </summary>
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = (target - current) % 360f;
+            if (delta > 180f)
+                delta -= 360f;
+            else if (delta < -180f)
+                delta += 360f;
+            return delta;
         }
     }
 

@@ -51,7 +51,7 @@ public class JobTests
         Assert.Equal(new[] { 0, 1, 2 }, room.puzzle.GOResitors.Select(r => r.idResistor));
         Assert.False(room.futureLever.grabScript.enabled);
         Assert.False(Room.Down(room.futureLever));
-        room.Screw(0, -90);
+        room.Screw(0, -360);
         foreach (string[] line in lines)
             room.Plug(int.Parse(line[3]), int.Parse(line[1]));
         Assert.True(room.Lit(0));
@@ -72,7 +72,7 @@ public class JobTests
     {
         Room room = Started();
         int k = Answer(room);
-        room.Screw(0, -90);
+        room.Screw(0, -360);
 
         Arrange(room, (k + 1) % 3);
         Assert.True(Room.Down(room.futureLever));
@@ -94,19 +94,21 @@ public class JobTests
     }
 
     [Fact]
-    public void PullingOnTheRightAnswerLightsThePresentBulbAndUnpluggingTurnsBothOff()
+    public void PullingOnTheRightAnswerLightsThePresentBulbAndUnpluggingTurnsOnlyTheFutureOneOff()
     {
         Room room = Started();
         Arrange(room, Answer(room));
-        room.Screw(0, -90);
-        room.Screw(1, -90);
+        room.Screw(0, -360);
+        room.Screw(1, -360);
         room.Pull();
 
         Assert.True(room.Lit(0) && room.Lit(1));
         Assert.False(room.presentLever.grabScript.enabled);
         Assert.False(room.hud.gameOverUI.activeSelf);
         room.Unplug(1);
-        Assert.False(room.Lit(0) || room.Lit(1));
+        Assert.False(room.Lit(0));
+        // The present lever is locked, so its result stays.
+        Assert.True(room.Lit(1));
         Assert.False(Room.Down(room.futureLever));
     }
 
@@ -115,7 +117,7 @@ public class JobTests
     {
         Room room = Started();
         Arrange(room, (Answer(room) + 1) % 3);
-        room.Screw(1, -90);
+        room.Screw(1, -360);
         room.Pull();
 
         Assert.False(room.Lit(1));
@@ -134,7 +136,7 @@ public class JobTests
     }
 
     [Fact]
-    public void OnlyATurnBackWhileTouchingScrewsInAndLightsAPermittedBulb()
+    public void OnlyAWholeTourBackWhileTouchingScrewsInAndLightsAPermittedBulb()
     {
         Room room = Started();
         Assert.Equal(0.99f, room.bulbs[0].transform.position.y, 5);
@@ -147,7 +149,10 @@ public class JobTests
         room.Send("Update");
         Assert.False(room.bulbs[0].isScrewed);
 
-        room.Screw(0, -120);
+        // Only the whole tour counts, turned in quarter-turn frames.
+        room.Screw(0, -300);
+        Assert.False(room.bulbs[0].isScrewed);
+        room.Screw(0, -360);
         Assert.True(room.Lit(0));
         Assert.Null(room.screwdrivers[0].GetComponent<XRGrabInteractable>());
     }
