@@ -70,8 +70,9 @@ public class Unscrew : MonoBehaviour
         if (isTouching)
         {
             // Measured in degrees from the touch: each frame's turn about y is added, so whole tours count.
-            rotationSinceTouch += Mathf.DeltaAngle(yRotationOnTouch, touchedScrewdriver.transform.eulerAngles.y);
-            yRotationOnTouch = touchedScrewdriver.transform.eulerAngles.y;
+            float yRotation = touchedScrewdriver.transform.eulerAngles.y;
+            rotationSinceTouch += Mathf.DeltaAngle(yRotationOnTouch, yRotation);
+            yRotationOnTouch = yRotation;
             float currentRotationOnTouch = rotationSinceTouch;
             Debug.Log("the rotation offset" + currentRotationOnTouch);
             if (currentRotationOnTouch != 0) //verificamos si hubo rotación
