@@ -73,14 +73,13 @@ public class Unscrew : MonoBehaviour
             float yRotation = touchedScrewdriver.transform.eulerAngles.y;
             rotationSinceTouch += Mathf.DeltaAngle(yRotationOnTouch, yRotation);
             yRotationOnTouch = yRotation;
-            float currentRotationOnTouch = rotationSinceTouch;
-            Debug.Log("the rotation offset" + currentRotationOnTouch);
-            if (currentRotationOnTouch != 0) //verificamos si hubo rotación
+            Debug.Log("the rotation offset" + rotationSinceTouch);
+            if (rotationSinceTouch != 0) //verificamos si hubo rotación
             {
-                // For example, 2 tours gives 720. Turning back by all the tours marks the bulb as
+                // For example, 2 tours gives 720. Turning by all the tours the negative way marks the bulb as
                 // screwed in.
                 float toursInDegrees = numberOfTours * 360;
-                float screwingProgress = currentRotationOnTouch / toursInDegrees; // que tanto se enrosco (positivo para atrás)
+                float screwingProgress = rotationSinceTouch / toursInDegrees; // que tanto se enrosco (positivo para atrás)
                 Debug.Log("the screwing progress" + screwingProgress);
                 if (screwingProgress <= -1f) //verificamos que se enroscaron todas las vueltas
                 {
