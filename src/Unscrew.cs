@@ -19,7 +19,7 @@ public class Unscrew : MonoBehaviour
     public float numberOfTours;
 
     bool isTouching;
-    float yRotationOnTouch;
+    float lastYRotation;
     float rotationSinceTouch;
 
     GameObject touchedScrewdriver;
@@ -71,8 +71,8 @@ public class Unscrew : MonoBehaviour
         {
             // Measured in degrees from the touch: each frame's turn about y is added, so whole tours count.
             float yRotation = touchedScrewdriver.transform.eulerAngles.y;
-            rotationSinceTouch += Mathf.DeltaAngle(yRotationOnTouch, yRotation);
-            yRotationOnTouch = yRotation;
+            rotationSinceTouch += Mathf.DeltaAngle(lastYRotation, yRotation);
+            lastYRotation = yRotation;
             Debug.Log("the rotation offset" + rotationSinceTouch);
             if (rotationSinceTouch != 0) //verificamos si hubo rotación
             {
@@ -112,11 +112,11 @@ public class Unscrew : MonoBehaviour
 
             // The collider belongs to a child. Its parent is the object that carries the light.
             touchedScrewdriver = other.transform.parent.gameObject;
-            yRotationOnTouch = touchedScrewdriver.transform.eulerAngles.y;
+            lastYRotation = touchedScrewdriver.transform.eulerAngles.y;
             rotationSinceTouch = 0;
 
             Debug.Log("touched lamp" + touchedScrewdriver.name);
-            Debug.Log("Rotation on touch = " + yRotationOnTouch);
+            Debug.Log("Rotation on touch = " + lastYRotation);
             Debug.Log("touching");
         }
 
