@@ -7,7 +7,7 @@ using UnityEngine.XR.Interaction.Toolkit;
 using Xunit;
 
 // One class, so the tests run one at a time: the game keeps static instances.
-public class JobTests
+public class GameTests
 {
     static Room Started(string first = "Lobby", string second = "Lab")
     {
