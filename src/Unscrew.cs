@@ -76,8 +76,8 @@ public class Unscrew : MonoBehaviour
             Debug.Log("the rotation offset" + rotationSinceTouch);
             if (rotationSinceTouch != 0) //verificamos si hubo rotación
             {
-                // For example, 2 tours gives 720. Turning by all the tours the negative way marks the bulb as
-                // screwed in.
+                // For example, 2 tours gives 720. Turning by all the tours the negative way marks the
+                // bulb as screwed in.
                 float toursInDegrees = numberOfTours * 360;
                 float screwingProgress = rotationSinceTouch / toursInDegrees; // que tanto se enrosco (positivo para atrás)
                 Debug.Log("the screwing progress" + screwingProgress);
