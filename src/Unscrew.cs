@@ -69,7 +69,8 @@ public class Unscrew : MonoBehaviour
     {
         if (isTouching)
         {
-            // Measured in degrees from the touch: each frame's turn about y is added, so whole tours count.
+            // Measured in degrees from the touch: each frame's turn about y is added, so whole tours
+            // count.
             float yRotation = touchedScrewdriver.transform.eulerAngles.y;
             rotationSinceTouch += Mathf.DeltaAngle(lastYRotation, yRotation);
             lastYRotation = yRotation;
